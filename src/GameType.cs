@@ -15,9 +15,6 @@ public class GameType : MonoBehaviour {
 	void Start() {
 
 		Instantiate(LEVELPANEL, new Vector3(0, 0, 8),LEVELPANEL.transform.rotation);
-		// Clears a no-moves flag left over from an earlier play, so Update does not end this level
-		// on its first frame.
-		PlayerPrefs.SetString("NOMOVES", "FALSE");
 		nln = System.Environment.NewLine;
 		currentLevel = PlayerPrefs.GetInt("CURRENTLEVEL");
 		tempVar = KeepAlive.instance.levelXML.GetValue("levelData>0>level>"+(currentLevel-1)+">levelType>0>_text");
@@ -72,6 +69,9 @@ public class GameType : MonoBehaviour {
 				timeLeft = PlayerPrefs.GetFloat("tempTimer");
 			}
 		}
+		// Clears a no-moves flag left over from an earlier play, so Update does not end this level
+		// on its first frame.
+		PlayerPrefs.SetString("NOMOVES", "FALSE");
 	}
 	
 	/// <summary>
@@ -113,8 +113,7 @@ public class GameType : MonoBehaviour {
 			
 			switch(gameType) {
 				case 1: //blank
-					// Strictly greater here, while the other types win at score equal to minScore.
-					if(score > minScore) {
+					if(score >= minScore) {
 						isGameOver = true;
 						isWinner = true;
 					}
