@@ -35,6 +35,7 @@ public class GameOverSCORE : MonoBehaviour {
 		
 		if(PlayerPrefs.GetString("NOMOVES") == "TRUE") {
 			txtMsg.GetComponent<TextMesh>().text = "No valid moves left";
+			PlayerPrefs.SetString("NOMOVES", "FALSE");
 		}
 		
 	}

@@ -42,8 +42,7 @@ public class GameType : MonoBehaviour {
 		} else {
 			//score
 			minScore = int.Parse(tempVar);
-			// A minimum score of 0 counts as no score goal, and score is then never read from the
-			// text.
+			// A minimum score of 0 counts as no score goal.
 			if(minScore != 0) {
 				hasMinScore = true;
 			} else {
@@ -92,7 +91,7 @@ public class GameType : MonoBehaviour {
 				if(gameType == 8 || gameType == 9) {  
 					// Survival levels keep playing: score and remaining time are stored under
 					// these exact keys and the scene is reloaded.
-					PlayerPrefs.SetInt("tempScrore", score);
+					PlayerPrefs.SetInt("tempScrore", int.Parse(GameObject.Find("Score Text").GetComponent<TextMesh>().text));
 					PlayerPrefs.SetFloat("tempTimer", timeLeft);
 					Application.LoadLevel("Level "+currentLevel);
 				}
@@ -145,7 +144,7 @@ public class GameType : MonoBehaviour {
 					}
 				break;
 				case 4: //grenades,timer
-					if(hateLeft == 0) timer = 0;
+					if(hateLeft == 0) timeLeft = 0;
 					if(timeLeft <= 0 || noMove == "TRUE") {
 						isGameOver = true;
 						if(hateLeft == 0) {
@@ -169,7 +168,7 @@ public class GameType : MonoBehaviour {
 					
 					break;
 				case 6: //grenades, timer,score
-					if(score >= minScore && hateLeft == 0) timer = 0;
+					if(score >= minScore && hateLeft == 0) timeLeft = 0;
 					if(timeLeft <= 0 || noMove == "TRUE") {
 
 						isGameOver = true;

@@ -78,6 +78,7 @@ public class infoboard : MonoBehaviour {
     public void ShowLevelInfo(int level)
     {
         levelNo = level;
+        CancelInvoke("HideLevelInfo");
 
         txtPieces[0].GetComponent<TextMesh>().text = "Level " + level;
         // Level numbers are 1-based and the XML is indexed from 0, hence level - 1.

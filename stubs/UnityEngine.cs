@@ -103,6 +103,8 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => invokes.Add((Time.time + time, this, methodName));
 
+        public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.target == this && i.method == methodName);
+
         internal void Call(string methodName) =>
             GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
 

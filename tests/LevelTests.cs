@@ -31,10 +31,11 @@ public class LevelTests : HostTest
     [InlineData(2, "nomoves", "FALSE")]
     [InlineData(3, "score 1000;wait 64", "TRUE")]
     [InlineData(3, "score 900;wait 64", "FALSE")]
+    [InlineData(4, "score 300;jellies 0", "TRUE")]
     [InlineData(4, "wait 94", "FALSE")]
     [InlineData(5, "score 1500;jellies 0", "TRUE")]
     [InlineData(5, "score 1500;nomoves", "FALSE")]
-    [InlineData(6, "score 2000;jellies 0;wait 124", "TRUE")]
+    [InlineData(6, "score 2000;jellies 0", "TRUE")]
     [InlineData(6, "score 2000;wait 124", "FALSE")]
     public void Each_level_type_wins_and_loses_by_its_own_rule(int level, string events, string winner)
     {
@@ -71,6 +72,10 @@ public class LevelTests : HostTest
         Play(1);
         Run("wait 1");
         Assert.Equal("Level 1", Scene);
+
+        Run("nomoves", "wait 1");
+        Play(8);
+        Assert.Equal(304f, GameType.instance.timeLeft);
     }
 
     [Fact]
