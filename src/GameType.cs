@@ -102,7 +102,7 @@ public class GameType : MonoBehaviour {
 				timeLeft -= Time.deltaTime;
 				timerBar.transform.localScale = new Vector3((timeLeft/timer), 1, 1);
 			}
-			if(hasHateGoal && (int.Parse(GameObject.Find("Score Text").GetComponent<TextMesh>().text)) > 200) {
+			if(hasHateGoal && int.Parse(GameObject.Find("Score Text").GetComponent<TextMesh>().text) > 200) {
 				hateLeft = GameManager.instance.totalNoOfJellies;
 				hateBar.transform.localScale = new Vector3((hateLeft/totalHate), 1, 1);
 			}

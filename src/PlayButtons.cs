@@ -51,7 +51,7 @@ public class PlayButtons : MonoBehaviour {
 
             case "timePLUS": 
                 print(timePLUSuses);
-                print(timePLUStxt.text+"");
+                print(timePLUStxt.text);
 
                 // Each use adds 10 seconds and updates the label. At 0, taps do nothing.
                 if (timePLUSuses > 0)

@@ -33,7 +33,7 @@ public class infoboard : MonoBehaviour {
             // the prompt shows and the timer goes back to 1, so it recurs every second load.
             if (PlayerPrefs.HasKey("RATE_TIMER"))
             {
-                rateTimer = (PlayerPrefs.GetInt("RATE_TIMER"));
+                rateTimer = PlayerPrefs.GetInt("RATE_TIMER");
                 print(rateTimer);
 
                 if (rateTimer != 99)
