@@ -12,14 +12,12 @@ public class GameOverSCORE : MonoBehaviour {
 	private int currentLevel;
 	private int gameType;
 	private int index;
-	private string tempVar;
 	
 	void Start () {
 	
 		this.currentLevel = PlayerPrefs.GetInt("CURRENTLEVEL");
 		// Level entries in the XML are zero-based, so level N reads entry N-1.
-		this.tempVar = KeepAlive.instance.levelXML.GetValue("levelData>0>level>"+(this.currentLevel-1)+">levelType>0>_text");
-		this.gameType = int.Parse(this.tempVar);
+		this.gameType = int.Parse(KeepAlive.instance.levelXML.GetValue("levelData>0>level>"+(this.currentLevel-1)+">levelType>0>_text"));
 		
 		if(this.gameType == 8 || this.gameType == 9) { 
 			this.index = 0;

@@ -17,8 +17,7 @@ public class GameType : MonoBehaviour {
 		Instantiate(LEVELPANEL, new Vector3(0, 0, 8),LEVELPANEL.transform.rotation);
 		nln = System.Environment.NewLine;
 		currentLevel = PlayerPrefs.GetInt("CURRENTLEVEL");
-		tempVar = KeepAlive.instance.levelXML.GetValue("levelData>0>level>"+(currentLevel-1)+">levelType>0>_text");
-		gameType = int.Parse(tempVar);
+		gameType = int.Parse(KeepAlive.instance.levelXML.GetValue("levelData>0>level>"+(currentLevel-1)+">levelType>0>_text"));
 		
 		tempVar = KeepAlive.instance.levelXML.GetValue("levelData>0>level>"+(currentLevel-1)+">timer>0>_text");
 		// "X" means the level has no such goal, and its display is parked at y 25.
