@@ -9,13 +9,13 @@ public class GameType : MonoBehaviour {
 	public GameObject timerBar, timerJar, hateBar, hateJar, scoreTxt, scoreJar, timePLUS;
 	private int minScore, gameType, currentLevel, score;
 	private string tempVar;
-	private string nln;
+	private string newLine;
 	internal TextMesh winCondition;
 	public GameObject LEVELPANEL;
 	void Start() {
 
 		Instantiate(LEVELPANEL, new Vector3(0, 0, 8),LEVELPANEL.transform.rotation);
-		nln = System.Environment.NewLine;
+		newLine = System.Environment.NewLine;
 		currentLevel = PlayerPrefs.GetInt("CURRENTLEVEL");
 		gameType = int.Parse(KeepAlive.instance.levelXML.GetValue("levelData>0>level>"+(currentLevel-1)+">levelType>0>_text"));
 		
